@@ -44,6 +44,23 @@ namespace Ppf2Xml
         public string Note = ""; // dettaglio tecnico per la diagnostica
     }
 
+    /// <summary>Stato della licenza: solo Licensed e Trial permettono di lavorare.</summary>
+    public enum LicState { Licensed, Trial, Expired, ClockTampered }
+
+    /// <summary>Nomi dei moduli di una licenza.</summary>
+    public static class Modules
+    {
+        /// <summary>Nomi dei moduli presenti nella maschera <paramref name="mods"/>, separati da virgole.</summary>
+        public static string Text(int mods)
+        {
+            var names = new List<string>();
+            // Bits in ascending order; only bit 8 has a name of its own.
+            for (int bit = 1; bit <= 128; bit <<= 1)
+                if ((mods & bit) != 0) names.Add(bit == 8 ? "Letture" : "Modulo " + bit);
+            return string.Join(", ", names.ToArray());
+        }
+    }
+
     public static class Licensing
     {
         public const int TrialDays = 10;
