@@ -11,6 +11,20 @@ using Ppf2Xml;
 
 namespace Ppf2XmlSetup
 {
+    internal static class Program
+    {
+        /// <summary>Avvia la finestra di installazione sul file di impostazioni di InkLink,
+        /// accanto alla licenza (inklink.lic).</summary>
+        [STAThread]
+        private static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            string pd = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+            Application.Run(new SetupForm(Path.Combine(Path.Combine(pd, "InkLink"), "inklink.ini")));
+        }
+    }
+
     /// <summary>Lettura e scrittura dei parametri nel file di impostazioni di InkLink
     /// (righe "chiave=valore").</summary>
     internal static class InstallConfig
