@@ -65,7 +65,7 @@ namespace Ppf2XmlSetup
             InstallButton.Click += (s, e) => Install();
 
             if (update) { InBox.Text = InstallConfig.Read(path, "in"); OutBox.Text = InstallConfig.Read(path, "out"); }
-            else { InBox.Text = Path.Combine(Presets.JobRoot(), "IN"); OutBox.Text = Path.Combine(Presets.JobRoot(), "OUT"); }
+            else { string root = Presets.JobRoot(); InBox.Text = Path.Combine(root, "IN"); OutBox.Text = Path.Combine(root, "OUT"); }
             int idx = InstallConfig.IndexOf(InstallConfig.Read(path, "machine"));
             Preset machine = Presets.All[idx >= 0 ? idx : InstallConfig.IndexOf(InstallConfig.DefaultMachineName)];
             Brands.SelectedItem = machine.Brand;
