@@ -89,7 +89,7 @@ namespace Ppf2Xml {
             if (n == 0) return;
             // The outline is one pixel larger than the tab rectangle on each side, so it surrounds
             // the pill border instead of covering it.
-            int ocx = r.X - 1, ocy = r.Y - 1, ocw = r.Width + 1, och = r.Height + 1, rad = 8;
+            int ocx = r.X - 1, ocy = r.Y - 1, ocw = r.Width + 2, och = r.Height + 2, rad = 8;
             using (GraphicsPath path = Theme.Round(new Rectangle(ocx, ocy, ocw, och), rad)) {
                 // Flattening turns the rounded corners into short straight segments, so the arcs
                 // can be measured and interpolated as a polyline.
