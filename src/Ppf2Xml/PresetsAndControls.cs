@@ -15,7 +15,7 @@ namespace Ppf2Xml
         public const string Version = "3.0";
         public const int Build = 36;
         public const string Date = "2026-10-12";
-        public static string Full { get { return "3.0." + Build; } }
+        public static string Full { get { return Version + "." + Build; } }
     }
     /// <summary>Preset di una macchina da stampa: marca, modello, numero di zone,
     /// larghezza della zona, larghezza e altezza (mm).</summary>
