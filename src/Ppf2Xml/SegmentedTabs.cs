@@ -96,7 +96,7 @@ namespace Ppf2Xml {
                 path.Flatten();
                 PointF[] P = path.PathPoints;
                 if (P.Length < 3) return;
-                { var cl = new System.Collections.Generic.List<PointF>(P); cl.Add(P[0]); P = cl.ToArray(); }
+                { var cl = new List<PointF>(P); cl.Add(P[0]); P = cl.ToArray(); }
                 float[] cum = new float[P.Length];
                 for (int t = 1; t < P.Length; t++)
                     cum[t] = cum[t - 1] + (float)Math.Sqrt((P[t].X - P[t-1].X)*(P[t].X - P[t-1].X) +
